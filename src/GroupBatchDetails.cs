@@ -10,10 +10,8 @@ using Velneto.RISr2.r2Common.Controls;
 using Infragistics.Win.UltraWinGrid;
 using Velneto.RISr2.r2Common.ControlIntercept;
 using Velneto.RISr2.r2Common.Utils;
-using Velneto.RISr2.MassScheduling.ClientServices;
 using Velneto.RISr2.Datastore.WebReference;
 using System.Globalization;
-using Microsoft.Practices.CompositeUI.UIElements;
 
 namespace MassScheduling.GroupBatch
 {

@@ -1,4 +1,3 @@
-using Velneto.RISr2.MassScheduling.ClientServices;
 using Microsoft.Practices.CompositeUI;
 
 namespace MassScheduling.GroupBatch

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Qualerex.CompositeUI.Common;
 using Velneto.RISr2.Datastore.WebReference;
 using System.Data;
-using Velneto.RISr2.MassScheduling.ClientServices;
 using Velneto.RISr2.r2Common.ControlIntercept;
 
 namespace MassScheduling.GroupBatch

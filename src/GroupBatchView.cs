@@ -1,13 +1,9 @@
 using System;
 using Microsoft.Practices.CompositeUI;
-using Microsoft.Practices.CompositeUI.EventBroker;
 using Microsoft.Practices.CompositeUI.SmartParts;
-using Microsoft.Practices.CompositeUI.UIElements;
 using Microsoft.Practices.ObjectBuilder;
 using System.Windows.Forms;
-using MassScheduling.Common;
 using Qualerex.CompositeUI.Common;
-using MassScheduling.Common.Controls;
 using Velneto.RISr2.r2Common.ControlIntercept;
 
 namespace MassScheduling.GroupBatch

@@ -12,6 +12,7 @@ using MassScheduling.GroupBatch;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using Qualerex.CompositeUI.Common;
+using Qualerex.MassScheduling.Common;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -33,8 +34,8 @@ namespace MassScheduling.GroupBatch.Tests
         public GroupBatchTests()
         {
             root = Program.Start(shell, datastore);
-            root.Commands["OpenPdfPreviewCommand"].Handlers.Add((sender, e) => commands.Add("preview " + ((Qualerex.MassScheduling.Common.OpenPdfPreviewEventArgs)e).SPSId));
-            root.Commands["DistributeMassReportsCommand"].Handlers.Add((sender, e) => commands.Add("mass " + string.Join(",", ((Qualerex.MassScheduling.Common.DistributeMassCallInLettersEventArgs)e).SPSIDs)));
+            root.Commands["OpenPdfPreviewCommand"].Handlers.Add((sender, e) => commands.Add("preview " + ((OpenPdfPreviewEventArgs)e).SPSId));
+            root.Commands["DistributeMassReportsCommand"].Handlers.Add((sender, e) => commands.Add("mass " + string.Join(",", ((DistributeMassCallInLettersEventArgs)e).SPSIDs)));
             shell.Show();
         }
 

@@ -48,7 +48,6 @@ namespace Microsoft.Practices.CompositeUI.Collections
 
     public class WorkItemCollection
     {
-        private readonly List<WorkItem> workItems = new List<WorkItem>();
         private readonly WorkItem parent;
 
         internal WorkItemCollection(WorkItem parent)
@@ -60,7 +59,6 @@ namespace Microsoft.Practices.CompositeUI.Collections
         {
             T child = new T();
             child.Parent = parent;
-            workItems.Add(child);
             child.BuildUp(child);
             return child;
         }

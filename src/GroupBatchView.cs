@@ -31,7 +31,7 @@ namespace MassScheduling.GroupBatch
         /// <summary>
         /// Returns the tab title exactly as the smart part info holds it.
         /// </summary>
-        public string Tilte
+        public string Title
         {
             get { return tabSmartPartInfo1.Title; }
         }

@@ -171,9 +171,9 @@ namespace MassScheduling.GroupBatch
                     if (this.Workspaces[WorkspaceNames.PrimaryWorkspace].SmartParts[i] is GroupBatchView)
                     {
                         GroupBatchView tempview = (GroupBatchView)this.Workspaces[WorkspaceNames.PrimaryWorkspace].SmartParts[i];
-                        if (tempview.Tilte == gbView.Tilte)
+                        if (tempview.Title == gbView.Title)
                         {
-                            CloseForm(tempview.Tilte);
+                            CloseForm(tempview.Title);
                         }
                     }
 
@@ -212,13 +212,13 @@ namespace MassScheduling.GroupBatch
             }
             gbd.Presenter.View = gbd;
             gbd.ScreenGroupBatchKey = screenGrpBatchKey; 
-            gbd.Presenter.GroupBatchDetailsData = this.ReloadBathDetailData(gbd.ScreenGroupBatchKey);
+            gbd.Presenter.GroupBatchDetailsData = this.ReloadBatchDetailData(gbd.ScreenGroupBatchKey);
             
             // Shown modally, so this call blocks until the user closes the details dialog.
             gbd.ShowDialog();
         }
 
-        public DataTable ReloadBathDetailData(decimal screenGrpBatchKey)
+        public DataTable ReloadBatchDetailData(decimal screenGrpBatchKey)
         {
             // request the batch detail info from the web methods
             DataTable returnBatchdetails = this.DataBuilder.GetGroupBatchDetails(screenGrpBatchKey);

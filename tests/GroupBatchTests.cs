@@ -117,7 +117,7 @@ namespace MassScheduling.GroupBatch.Tests
 
             GroupBatchView view = Open(1, "North");
 
-            Assert.Equal("Screening Group Schedule Details:North", view.Tilte);
+            Assert.Equal("Screening Group Schedule Details:North", view.Title);
             Assert.Equal(3, Find<UltraGrid>(view, "ugGroupBatch").Rows.Count);
             Assert.All(view.Presenter.GroupBatchData, batch => Assert.NotEqual("", batch["Action Details"]));
         }

@@ -190,9 +190,7 @@ namespace MassScheduling.GroupBatch
             mbCS.Text = message;
             mbCS.Caption = title;
 
-            string ret = mbCS.Show();
-
-            return ret;
+            return mbCS.Show();
         }
 
         #endregion

@@ -105,7 +105,7 @@ namespace MassScheduling.GroupBatch
             // This value list maps the person key stored in CREATED_BY to the user ID shown in the
             // cell. The grid keeps the key and displays only the mapped text.
             Infragistics.Win.BindableValueList aScreenUserList = new Infragistics.Win.BindableValueList();
-            aScreenUserList.DataSource = (Presenter.AppUserLookup.APPLICATION_USER);
+            aScreenUserList.DataSource = Presenter.AppUserLookup.APPLICATION_USER;
             aScreenUserList.DisplayMember = Presenter.AppUserLookup.APPLICATION_USER.USERIDColumn.ColumnName;
             aScreenUserList.ValueMember = Presenter.AppUserLookup.APPLICATION_USER.PERSON_KEYColumn.ColumnName;
             // The list shares the view's BindingContext so it binds against the same context as
